@@ -137,6 +137,7 @@ namespace NBit.Tests
             Assert.AreEqual(4157704578, crc.Compute("Hello"));
             Assert.AreEqual(3421780262, crc.Compute("123456789"));
             Assert.AreEqual(1095738169, crc.Compute("The quick brown fox jumps over the lazy dog"));
+            Assert.AreEqual(3421780262, crc.Compute(Encoding.ASCII.GetBytes("0123456789X"), 1, 9, 8));
         }
 
         /// <summary>
@@ -147,6 +148,16 @@ namespace NBit.Tests
         {
             var crc = Crc.Crc32Castagnoli;
             Assert.AreEqual(3808858755, crc.Compute("123456789"));
+        }
+
+        /// <summary>
+        /// Tests the "sanity" of the corresponding custom CRC.
+        /// </summary>
+        [Test]
+        public void NormalPolynomial()
+        {
+            var crc = Crc.Custom(16, 0x8005, CrcFormat.Normal);
+            Assert.AreEqual(47933, crc.Compute("123456789"));
         }
 
         /// <summary>
