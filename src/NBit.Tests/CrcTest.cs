@@ -14,10 +14,10 @@ namespace NBit.Tests
         public void Parity()
         {
             var crc = Crc.Parity;
-            Assert.AreEqual((uint)0, crc.Compute(new byte[] { 0 })); // |    0 |
-            Assert.AreEqual((uint)1, crc.Compute(new byte[] { 1 })); // |    1 |
-            Assert.AreEqual((uint)1, crc.Compute(new byte[] { 2 })); // |   10 |
-            Assert.AreEqual((uint)0, crc.Compute(new byte[] { 3 })); // |   11 |
+            Assert.AreEqual(0U, crc.Compute(new byte[] { 0 })); // |    0 |
+            Assert.AreEqual(1U, crc.Compute(new byte[] { 1 })); // |    1 |
+            Assert.AreEqual(1U, crc.Compute(new byte[] { 2 })); // |   10 |
+            Assert.AreEqual(0U, crc.Compute(new byte[] { 3 })); // |   11 |
         }
 
         /// <summary>
